@@ -77,8 +77,8 @@ public static class Host {
 		string seen = "";
 		foreach (GameObject obj in Engine.scene) {
 			Renderer renderer = obj.GetComponent<Renderer>();
-			if (obj.active && (renderer != null || obj.GetComponent<Collider>() != null)) {
-				seen += $"{obj.name} [{obj.tag}] at {obj.transform.position} facing {obj.transform.eulerAngles.y:0.#}" + (renderer != null ? " colour " + renderer.material.color : "") + "\n";
+			if (obj.active && obj.components.Exists(c => c is Collider || c is Renderer || c is MonoBehaviour)) {
+				seen += $"{obj.name} [{obj.tag}] at {obj.transform.position} turned {obj.transform.eulerAngles}" + (renderer != null ? " colour " + renderer.material.color : "") + "\n";
 			}
 			foreach (AudioSource source in obj.components.FindAll(c => c is AudioSource)) {
 				if (source.isPlaying && source.volume > 0) {

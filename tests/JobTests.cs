@@ -262,6 +262,6 @@ public class JobTests {
 		Assert.Contains("called back", printed.ToString());
 		Assert.Contains("sound callback from Callback at volume 0.3", Run("look"));
 		Run("send Callback ChangeToYellow");
-		Assert.Contains("Callback [Untagged] at (-6, 1, -3) facing 0 colour (1, 0.92, 0.016, 1)", Run("look"));
+		Assert.Contains("Callback [Untagged] at (-6, 1, -3) turned (0, 0, 0) colour (1, 0.92, 0.016, 1)", Run("look"));
 	}
 }

@@ -60,7 +60,8 @@ namespace UnityEngine {
 
 		public Vector3 eulerAngles {
 			get {
-				Vector3 radians = new Vector3((float) Math.Asin(Mathf.Clamp(2 * (w * x - y * z), -1, 1)), Mathf.Atan2(2 * (x * z + w * y), 1 - 2 * (x * x + y * y)), Mathf.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z)));
+				float ySin = 2 * (x * z + w * y), yCos = 1 - 2 * (x * x + y * y);
+				Vector3 radians = new Vector3(Mathf.Atan2(2 * (w * x - y * z), (float) Math.Sqrt(ySin * ySin + yCos * yCos)), Mathf.Atan2(ySin, yCos), Mathf.Atan2(2 * (x * y + w * z), 1 - 2 * (x * x + z * z)));
 				return new Vector3((radians.x * Mathf.Rad2Deg + 360) % 360, (radians.y * Mathf.Rad2Deg + 360) % 360, (radians.z * Mathf.Rad2Deg + 360) % 360);
 			}
 		}
