@@ -64,7 +64,7 @@ public static class Host {
 			answer += Look();
 			break;
 		default:
-			return answer + "commands: move H V [N], aim X Y, fire [N], click X Y, wait [N], send NAME MESSAGE [ARG], look\n";
+			return "commands: move H V [N], aim X Y, fire [N], click X Y, wait [N], send NAME MESSAGE [ARG], look\n";
 		}
 		Input.axes.Clear();
 		foreach (GUI.Drawn item in GUI.drawn) {
