@@ -69,8 +69,7 @@ namespace UnityEngine {
 
 		// A prefab is kept out of the scene: it never runs and is only copied.
 		internal static GameObject Prefab (GameObject obj) {
-			scene.Remove(obj);
-			obj.live = false;
+			Remove(obj);
 			return obj;
 		}
 	}
