@@ -1,6 +1,7 @@
 // The start: plays Unity's part, loading the level and running frames from typed commands.
 using System;
 using System.Globalization;
+using System.Reflection;
 using UnityEngine;
 
 public static class Host {
@@ -58,7 +59,15 @@ public static class Host {
 			Frames(Number(1));
 			break;
 		case "send":
-			Engine.scene.Find(obj => obj.name == word[1]).SendMessage(word[2], word.Length > 3 ? word[3] : null);
+			GameObject target = word.Length > 2 ? Engine.scene.Find(obj => obj.name == word[1]) : null;
+			if (target == null) {
+				goto default;
+			}
+			try {
+				target.SendMessage(word[2], word.Length > 3 ? word[3] : null);
+			} catch (TargetInvocationException error) { // as in Unity, a script's error is shown and the game goes on
+				answer += error.InnerException.Message + "\n";
+			}
 			break;
 		case "look":
 			answer += Look();

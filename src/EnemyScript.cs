@@ -60,24 +60,24 @@ public class EnemyScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		if (hyper && (mode != modes.agitated && mode != modes.attack)) {
+		if (hyper && (mode != modes.agitated && mode != modes.attack && mode != modes.done)) {
 			
 			mode = modes.agitated;
 	
 		}
 		
-		if (controller.gameState == GameController.GameState.hypergore && !hyper) {
+		if (controller.gameState == GameController.GameState.hypergore && !hyper && mode != modes.done) {
 			mode = modes.agitated;
 			hyper = true;
 		}
 		
 		float distanceFromPlayer = Vector3.Distance(player.transform.position, transform.position);
-		if (distanceFromPlayer < attackRange * 1.5f) {
+		if (distanceFromPlayer < attackRange * 1.5f && mode != modes.done) {
 			mode = modes.attack;
 			hyper = true;
 		}
 		
-		if (!hyper){
+		if (!hyper && mode != modes.done){
 			if (distanceFromPlayer < 15.0f) {
 				mode = modes.aware;
 			} else {

@@ -192,6 +192,9 @@ public class JobTests {
 		AimAt(Enemies()[0]);
 		Run("fire");
 		Until(() => printed.ToString().Contains("player dead"));
+		GameObject killer = Array.Find(Enemies(), obj => Vector3.Distance(obj.transform.position, Position("Player")) < 3);
+		Run("wait 50");
+		Assert.True(Vector3.Distance(killer.transform.position, Position("Player")) > 4); // enemies walk off
 		Assert.Contains("\"white\"", Run("wait"));
 		Until(() => Run("wait").Contains("\"GAME OVER\""));
 		Assert.Contains("Where am I?!", Run("click 400 325"));
@@ -258,6 +261,9 @@ public class JobTests {
 
 	[Fact]
 	public void CallbacksAreCalledByName () {
+		Assert.StartsWith("commands:", Run("send Callback"));
+		Assert.StartsWith("commands:", Run("send Nobody PlaySound"));
+		Assert.Contains("Where am I?!", Run("send Callback PlaySound")); // the error is shown and the game goes on
 		Run("send Callback PlaySound 0.3");
 		Assert.Contains("called back", printed.ToString());
 		Assert.Contains("sound callback from Callback at volume 0.3", Run("look"));
