@@ -246,8 +246,8 @@ public class PlayerControl : MonoBehaviour {
 			}
 		}
 	}
-	void ActionBullet(RaycastHit bulltHit){ //log what has been shot
-		print(bulltHit.collider.tag + " "+bulltHit.collider.name);
+	void ActionBullet(RaycastHit bulletHit){ //log what has been shot
+		print(bulletHit.collider.tag + " "+bulletHit.collider.name);
 	}
 	void AddBloodSplat(){
 		Vector3 heading = new Vector3( Random.Range(-0.1f, 0.1f), -1, Random.Range(-0.1f, 0.1f));
