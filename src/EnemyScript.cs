@@ -137,7 +137,7 @@ public class EnemyScript : MonoBehaviour {
 		
 		float angle = Mathf.Atan2(direction.x, direction.z);
 		
-		transform.eulerAngles = new Vector3(0, angle * 180/Mathf.PI, 0);
+		transform.eulerAngles = new Vector3(0, angle * Mathf.Rad2Deg, 0);
 	}
 	
 	void Move () {
