@@ -6,10 +6,10 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Each test loads the example's level and drives frames with typed commands, as a player would.
-public class JobTests {
+public class GameTests {
 	readonly StringWriter printed = new StringWriter();
 
-	public JobTests () {
+	public GameTests () {
 		Console.SetOut(printed);
 		Host.Load();
 	}
